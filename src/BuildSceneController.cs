@@ -1,0 +1,102 @@
+using UnityEngine;
+using System.Collections;
+
+public class BuildSceneController : BaseSceneController
+{
+	[SerializeField] private	StructureController		structureController;
+
+	public delegate	void	EventHandler();
+	public event			EventHandler				OnBuildSceneController;
+	
+	private	static	BuildSceneController	instance;
+	
+	public			Camera		mainCamera;
+	public			Camera		uiCamera;
+	public			bool		showTutorial;
+	public			UITutorialController tutController;	
+
+	#region Properties
+
+	public	static	BuildSceneController	Instance
+	{
+		get{ return instance; }
+	}
+
+	#endregion
+
+	#region Public Methods
+
+	public	void	Exit()
+	{
+		isDone = true;
+	}
+
+	#endregion
+
+	#region Monobehaviour
+
+	private void Start()
+	{
+		StartCoroutine(CoInit());
+	}
+	
+	// Use this for initialization
+	void	Awake()
+	{	
+		instance = this;
+		
+		if(SoundEffectManager.Instance == null)
+		{
+			StartCoroutine(LoadDataScene());
+		}
+	}
+
+	private	IEnumerator		LoadDataScene()
+	{
+		var load = Application.LoadLevelAdditiveAsync("Data");
+		
+		yield return load;
+	}
+
+
+	private	IEnumerator	CoInit()
+	{
+		if(DataManager.Instance == null)
+		{
+			var async = Application.LoadLevelAdditiveAsync("Data");
+			
+			while (!async.isDone)
+			{
+				yield return null;
+			}
+		}
+		
+			
+		if(UIManager.Instance == null)
+		{
+			var async = Application.LoadLevelAdditiveAsync("UI");
+			
+			while (!async.isDone)
+			{
+				yield return null;
+			}
+		}
+
+		//Init
+		UIScreenWipeController.Instance.Open();
+
+		structureController.Init();
+	}
+
+private IEnumerator WaitAndDisplaytutorial()
+	{
+		yield return new WaitForSeconds(5f);
+		if(showTutorial)
+		{
+tutController.ShowTutorial();
+		}
+		}
+
+
+	#endregion
+}

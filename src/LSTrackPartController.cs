@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LSTrackPartController : MonoBehaviour {
+	void Start() {
+	
+	}
+	
+	void Update() {
+	
+	}
+}

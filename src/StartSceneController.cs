@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class StartSceneController : BaseSceneController
+{
+    public void OnClickStart()
+    {
+        isDone = true;
+    }
+}
