@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class UIPanelController : MonoBehaviour
+{
+	public abstract void Init();
+}
