@@ -27,24 +27,24 @@ public static class Host
 		Func<bool> done = null;
 		if(story) done = () => SceneLoaderManager.Instance != null && SceneLoaderManager.Instance.IsDone;
 		else if(controller != null) done = () => controller.IsDone;
-		bool isDone = Play(input, done);
+		bool isDone = Play(input, done, 1);
 		var coins = GeneralDataManager.Instance != null ? GeneralDataManager.Instance.NumCoins : 0;
 		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[end] {0}: {1}, {2:F1} s, {3} coins", last, isDone ? "done" : "not done", Time.time, coins));
 		return isDone;
 	}
 
 	// Steps frames, applying each input line once the waits before it have passed, until done (no
-	// test given: a second after the input is used up) or the time limit.
-	public static bool Play(string[] input, Func<bool> done)
+	// test given: the grace after the input is used up) or the time limit.
+	public static bool Play(string[] input, Func<bool> done, float grace = 0)
 	{
-		float due = 0;
+		float due = Time.time;
 		var lines = new List<(float due, string[] words)>();
 		foreach(var line in input.Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Where(w => w.Length > 0))
 		{
 			if(line[0] == "wait") due += float.Parse(line[1], CultureInfo.InvariantCulture);
 			else lines.Add((due, line));
 		}
-		done = done ?? (() => Time.time >= due + 1);
+		done = done ?? (() => Time.time >= due + grace - 1e-4f);
 		int next = 0;
 		while(!done() && Time.time < TimeLimit)
 		{

@@ -38,12 +38,6 @@ public class FlyingCoinManager : MonoBehaviour
 		{
 			var coinAmount = GetCoinAmount(amount, numCoins, i);
 			var coin = PoolManager.Instance.GetPoolable<FlyingCoinController>();
-			if(coin == null)
-			{
-				GeneralDataManager.Instance.AddCoins(coinAmount);
-				continue;
-			}
-
 			coin.Init(point, coinTarget.position, i * coinDelay, camera, coinAmount, (i + 1) / (float)numCoins);
 		}
 	}
@@ -60,12 +54,6 @@ public class FlyingCoinManager : MonoBehaviour
 		{
 			var coinAmount = GetCoinAmount(amount, numCoins, i);
 			var coin = PoolManager.Instance.GetPoolable<FlyingCoinController>();
-			if(coin == null)
-			{
-				GeneralDataManager.Instance.AddCoins(coinAmount);
-				continue;
-			}
-
 			coin.Init(transform, coinTarget.position, i * coinDelay, camera, coinAmount, (i + 1) / (float)numCoins);
 		}
 	}

@@ -31,7 +31,7 @@ static class Play
 
 	static string[] Lines(string input) { return input.Split(new[] { '\n', ';' }, StringSplitOptions.RemoveEmptyEntries); }
 
-	static string Capture(Action run)
+	public static string Capture(Action run)
 	{
 		var before = Console.Out;
 		var output = new StringWriter();
