@@ -63,6 +63,7 @@ public class CutsceneController : BaseSceneController
         }
 
         state = CutsceneState.Normal;
+        FindAndPlaySceneMusic(1);
 
         if(sliderSounds)
             sliderFX = FindObjectOfType<SliderFX>();

@@ -76,8 +76,8 @@ namespace UnityEngine
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
-			clips.Add(clip);
 			States.Add(new AnimationState { name = newName, clip = clip });
+			clips.Add(clip);
 			if(this.clip == null) this.clip = clip;
 		}
 
