@@ -28,34 +28,12 @@ public class FlyingCoinManager : MonoBehaviour
 
 	public	void	Collect(int amount, Vector3 point, Camera camera)
 	{
-		if(amount <= 0)
-		{
-			return;
-		}
-
-		var numCoins = Mathf.Min(amount, maxCoins);
-		for(var i=0; i<numCoins; i++)
-		{
-			var coinAmount = GetCoinAmount(amount, numCoins, i);
-			var coin = PoolManager.Instance.GetPoolable<FlyingCoinController>();
-			coin.Init(point, coinTarget.position, i * coinDelay, camera, coinAmount, (i + 1) / (float)numCoins);
-		}
+		Collect(amount, (coin, coinAmount, delay, pct) => coin.Init(point, coinTarget.position, delay, camera, coinAmount, pct));
 	}
 
 	public	void	Collect(int amount, Transform transform, Camera camera)
 	{
-		if(amount <= 0)
-		{
-			return;
-		}
-
-		var numCoins = Mathf.Min(amount, maxCoins);
-		for(var i=0; i<numCoins; i++)
-		{
-			var coinAmount = GetCoinAmount(amount, numCoins, i);
-			var coin = PoolManager.Instance.GetPoolable<FlyingCoinController>();
-			coin.Init(transform, coinTarget.position, i * coinDelay, camera, coinAmount, (i + 1) / (float)numCoins);
-		}
+		Collect(amount, (coin, coinAmount, delay, pct) => coin.Init(transform, coinTarget.position, delay, camera, coinAmount, pct));
 	}
 
 	#endregion
@@ -70,6 +48,16 @@ public class FlyingCoinManager : MonoBehaviour
 	#endregion
 
 	#region Private Methods
+
+	//Send the coins one after another
+	private	void	Collect(int amount, System.Action<FlyingCoinController, int, float, float> initCoin)
+	{
+		var numCoins = Mathf.Min(amount, maxCoins);
+		for(var i=0; i<numCoins; i++)
+		{
+			initCoin(PoolManager.Instance.GetPoolable<FlyingCoinController>(), GetCoinAmount(amount, numCoins, i), i * coinDelay, (i + 1) / (float)numCoins);
+		}
+	}
 
 	//Split the amount over the coins, the remainder goes on the first ones
 	private	int	GetCoinAmount(int amount, int numCoins, int index)
