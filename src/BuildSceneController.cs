@@ -29,6 +29,8 @@ public class BuildSceneController : BaseSceneController
 	public	void	Exit()
 	{
 		isDone = true;
+		if(OnBuildSceneController != null)
+			OnBuildSceneController();
 	}
 
 	#endregion
@@ -38,6 +40,7 @@ public class BuildSceneController : BaseSceneController
 	private void Start()
 	{
 		StartCoroutine(CoInit());
+		StartCoroutine(WaitAndDisplaytutorial());
 	}
 	
 	// Use this for initialization

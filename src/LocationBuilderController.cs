@@ -18,6 +18,7 @@ public class LocationBuilderController : LocationActivityController {
         LocationController.Instance.gameObject.SetActive(true);
 
         BuildSceneController.Instance.OnBuildSceneController -= OnBuildSceneController;
+        Destroy(BuildSceneController.Instance.gameObject);
         OnActivityEnded();
     }
 
