@@ -44,14 +44,16 @@ public static class Host
 			if(line[0] == "wait") due += float.Parse(line[1], CultureInfo.InvariantCulture);
 			else lines.Add((due, line));
 		}
-		done = done ?? (() => Time.time >= due + grace - 1e-4f);
 		int next = 0;
-		while(!done() && Time.time < TimeLimit)
+		done = done ?? (() => next == lines.Count && Time.time >= due + grace - 1e-4f);
+		var released = new List<KeyCode>();
+		while(true)
 		{
-			var released = new List<KeyCode>();
 			for(; next < lines.Count && lines[next].due <= Time.time + 1e-4f; next++) Apply(lines[next].words, released);
+			if(done() || Time.time >= TimeLimit) break;
 			Engine.Step();
 			foreach(var key in released) Engine.SetKey(key, false);
+			released.Clear();
 		}
 		return done();
 	}
