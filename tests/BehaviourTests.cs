@@ -29,4 +29,14 @@ public class BehaviourTests
 		Play.Steps("wait 0.1");
 		Assert.Equal(60, Camera.main.fieldOfView);
 	}
+
+	[Fact]
+	public void TheExplodingRockPushesItsPartsAwayFromItsCentre()
+	{
+		Play.Start("Location");
+		Play.Steps("wait 0.1");
+		var rock = Object.FindObjectOfType<ExplodingRock>();
+		foreach(var part in rock.parts)
+			Assert.True(Vector3.Dot(part.velocity, part.position - rock.transform.position) > 0);
+	}
 }
