@@ -143,9 +143,8 @@ namespace UnityEngine
 	{
 		public float duration = 1;
 		public int particleCount { get; private set; }
-		public bool isPlaying { get; private set; }
 		public void Emit(int count) { particleCount += count; }
-		public void Play() { isPlaying = true; }
+		public void Play() { }
 		public void Clear() { particleCount = 0; }
 	}
 

@@ -26,7 +26,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return o != null; }
 		public override bool Equals(object o) { return o is Object && this == (Object)o; }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		public static void Destroy(Object obj) { if(obj) Engine.destroyQueue.Add(obj); }
 		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
@@ -69,7 +68,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public int layer { get { return layerIndex; } set { layerIndex = value; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy
@@ -125,7 +123,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
-		public string tag { get { return owner.tag; } }
 		public bool CompareTag(string tag) { return owner.CompareTag(tag); }
 
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }

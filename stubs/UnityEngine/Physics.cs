@@ -72,7 +72,6 @@ namespace UnityEngine
 		{
 			if(!isKinematic) velocity += mode == ForceMode.Impulse ? force : force * Time.deltaTime;
 		}
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddExplosionForce(float force, Vector3 explosionPosition, float radius, float upwardsModifier, ForceMode mode)
 		{
 			var away = position - (explosionPosition - Vector3.up * upwardsModifier);
@@ -108,7 +107,6 @@ namespace UnityEngine
 		public Vector3 relativeVelocity;
 		public ContactPoint[] contacts;
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public static class Physics

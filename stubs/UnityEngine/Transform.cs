@@ -1,10 +1,9 @@
 // Stand-in for the UnityEngine engine (Unity 4): the transform hierarchy.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public sealed class Transform : Component, IEnumerable
+	public sealed class Transform : Component
 	{
 		Vector3 localPos;
 		Quaternion localRot = Quaternion.identity;
@@ -15,7 +14,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 
 		public Transform parent
 		{
@@ -40,9 +38,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Vector3 position
 		{
@@ -54,11 +49,8 @@ namespace UnityEngine
 			get { return parentTransform == null ? localRot : parentTransform.rotation * localRot; }
 			set { localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Matrix4x4 localToWorldMatrix { get { return Matrix4x4.TRS(position, rotation, lossyScale); } }
 
 		public Vector3 TransformPoint(Vector3 p)
