@@ -19,7 +19,7 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void SoundsPlayOnFreeSourcesAndStopByIdWithOrWithoutFading()
+	public void SoundsPlayOnFreeSourcesWithRisingPitchAndStopByIdWithOrWithoutFading()
 	{
 		Play.Start("Data");
 		var sound = SoundEffectManager.Instance;
@@ -36,6 +36,10 @@ public class PartsTests
 		Assert.Single(sources, s => s.IsPlaying);
 		Play.Steps("wait 0.5");
 		Assert.DoesNotContain(sources, s => s.IsPlaying);
+
+		sound.PlaySoundEffect(SoundEffectID.CoinPickup);
+		sound.PlaySoundEffect(SoundEffectID.CoinPickup);
+		Assert.Equal(new[] { 1f, 1.005f }, sources.Where(s => s.IsPlaying).Select(s => s.audio.pitch).OrderBy(p => p));
 
 		sound.SendMessage("OnSoundEffectsChanged", false, SendMessageOptions.RequireReceiver);
 		output = Play.Capture(() => sound.PlaySoundEffect(SoundEffectID.Yay));
