@@ -91,7 +91,6 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Vector3 point;
 		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider.transform; } }
@@ -130,7 +129,7 @@ namespace UnityEngine
 				c.GetBox(out min, out max);
 				float enter;
 				if(Intersect(ray, min, max, out enter) && enter <= distance && enter < hitInfo.distance)
-					hitInfo = new RaycastHit { distance = enter, point = ray.GetPoint(enter), collider = c };
+					hitInfo = new RaycastHit { distance = enter, collider = c };
 			}
 			return hitInfo.collider != null;
 		}
