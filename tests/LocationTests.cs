@@ -22,6 +22,7 @@ public class LocationTests
 		Assert.Equal("flower_close", GameObject.Find("Flower").animation.clip.name);
 		Assert.True(LocationController.Instance.gameObject.activeSelf);
 		Assert.Contains("[end] Location: done", output);
+		Assert.Null(Object.FindObjectOfType<BuildSceneController>());
 		// 5 + 5 + 20 from the boulder, 20 to 25 from building.
 		Assert.InRange(GeneralDataManager.Instance.NumCoins, 50, 55);
 	}
