@@ -142,10 +142,9 @@ namespace UnityEngine
 	public sealed class ParticleSystem : Component
 	{
 		public float duration = 1;
-		public int particleCount { get; private set; }
-		public void Emit(int count) { particleCount += count; }
+		public void Emit(int count) { }
 		public void Play() { }
-		public void Clear() { particleCount = 0; }
+		public void Clear() { }
 	}
 
 	public class Texture : Object { }
