@@ -4,7 +4,6 @@ using static Builder;
 
 public static partial class Scenes
 {
-	// The model and its steps sit at the origin: a part's drop point leaves out its parents' translation.
 	// Step 1 holds Part 1 and Part 2, step 2 Part 3, Part 4 and Part 5; slot i takes the step's i-th part.
 	static void Build()
 	{
@@ -12,7 +11,7 @@ public static partial class Scenes
 		var mainCamera = Cam(Obj("Main Camera", root, 0, 0, -20), main: true);
 		var uiCamera = Cam(Obj("Build UI Camera", root, 0, 0, -100), ui: true);
 
-		var structure = Obj("Structure", root);
+		var structure = Obj("Structure", root, 0, 0, 5);
 		var model = Obj("Model", structure);
 		Vector2[][] places = { new[] { new Vector2(-3, 0), new Vector2(3, 0) }, new[] { new Vector2(0, 3), new Vector2(0, -3), new Vector2(4, 4) } };
 		int n = 0;

@@ -4,10 +4,10 @@ using static Builder;
 
 public static partial class Scenes
 {
-	// The root sits at the origin: the parts' spring-back point leaves out their parent's translation.
 	static void PeekABoo()
 	{
 		var root = Obj("PeekABoo");
+		root.transform.position = new Vector3(0, 0, 10);
 		var camera = Obj("Main Camera", root, 0, 0, -20);
 		Cam(camera, main: true);
 		Add<CameraInputController>(camera, "layers", (LayerMask)(1 << 0));

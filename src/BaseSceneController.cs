@@ -14,6 +14,11 @@ public class BaseSceneController : MonoBehaviour
 
     public bool IsDone { get { return isDone;} }
 
+    void OnEnable()
+    {
+        instance = this;
+    }
+
     public void Skip()
     {
         SoundEffectManager.Instance.StopAllSoundEffects(true);

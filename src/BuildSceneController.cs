@@ -14,6 +14,7 @@ public class BuildSceneController : BaseSceneController
 	public			Camera		uiCamera;
 	public			bool		showTutorial;
 	public			UITutorialController tutController;	
+	private			AsyncOperation	dataSceneLoad;
 
 	#region Properties
 
@@ -56,9 +57,9 @@ public class BuildSceneController : BaseSceneController
 
 	private	IEnumerator		LoadDataScene()
 	{
-		var load = Application.LoadLevelAdditiveAsync("Data");
+		dataSceneLoad = Application.LoadLevelAdditiveAsync("Data");
 		
-		yield return load;
+		yield return dataSceneLoad;
 	}
 
 
@@ -66,7 +67,7 @@ public class BuildSceneController : BaseSceneController
 	{
 		if(DataManager.Instance == null)
 		{
-			var async = Application.LoadLevelAdditiveAsync("Data");
+			var async = dataSceneLoad ?? Application.LoadLevelAdditiveAsync("Data");
 			
 			while (!async.isDone)
 			{

@@ -88,7 +88,7 @@ public class CameraInputController : MonoBehaviour
 	[SerializeField]	private	LayerMask					layers;
 	
 	private		Camera						currentCamera;				
-	private		CameraInputTouch			currentInputTouch;
+	private		int							currentInputTouchIndex;
 	private		CameraInputTouch[]			inputTouches = new CameraInputTouch[20];
 	
 	#region Properties
@@ -100,7 +100,7 @@ public class CameraInputController : MonoBehaviour
 	
 	public Vector3 CurrentInputTouchPosition
 	{
-		get{ return currentInputTouch.CurrentPosition; }
+		get{ return inputTouches[currentInputTouchIndex].CurrentPosition; }
 	}
 
 	#endregion	
@@ -122,8 +122,6 @@ public class CameraInputController : MonoBehaviour
 	{
 		for(var i=0; i < inputTouches.Length; i++)
 		{			
-			currentInputTouch = inputTouches[i];
-			
 			Touch? seekingTouch = null;
 			for(var j=0; j < Input.touches.Length; j++)
 			{
@@ -136,6 +134,7 @@ public class CameraInputController : MonoBehaviour
 			
 			if(seekingTouch!=null)
 			{
+				currentInputTouchIndex = i;
 				inputTouches[i].IsDown(seekingTouch.Value.position);
 			}
 			else

@@ -115,13 +115,13 @@ public class GameObjectPoolController : MonoBehaviour
         poolable.poolPosition = Vector3.right *(float)poolID * 10;
         poolable.transform.parent = transform;
         
-        if(rigidbody == null)
+        if(poolable.rigidbody == null)
         {
             poolable.transform.localPosition = poolable.poolPosition;
         }
         else
         {
-            poolable.rigidbody.position = transform.parent.position + poolable.poolPosition;
+            poolable.rigidbody.position = transform.position + poolable.poolPosition;
         }
 
         poolable.transform.localScale = localScale;

@@ -31,7 +31,7 @@ public class LSTrackPartManager : MonoBehaviour {
         while(i < numTracks) {
             if(i < numTracks - 1) {
                 int randInt = Random.Range(0, lsTrackPrefabs.Length);
-                if(randInt != previously) {
+                if(randInt != previously || lsTrackPrefabs.Length < 2) {
                     tracks[i] = (LSTrackPartController)Instantiate(lsTrackPrefabs[randInt]);
                     previously = randInt;
                 }

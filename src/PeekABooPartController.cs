@@ -17,18 +17,18 @@ public class PeekABooPartController : MonoBehaviour
        
 
         Vector3 result = CameraInputController.Instance.CurrentInputTouchPosition;
-        Vector3 originalPosition = transform.parent.localToWorldMatrix * defaultLocalPosition;
+        Vector3 originalPosition = transform.parent.TransformPoint(defaultLocalPosition);
         result.z = (originalPosition - CameraInputController.Instance.transform.position).magnitude;
         Vector3 delta = CameraInputController.Instance.camera.ScreenToWorldPoint(result) - originalPosition;
 
         float deltaMagnitude = delta.magnitude;
         if(deltaMagnitude > 3.5f)
         {
-            delta = delta.normalized * (3.5f + (deltaMagnitude - 2.5f) * 0.15f);
+            delta = delta.normalized * (3.5f + (deltaMagnitude - 3.5f) * 0.15f);
             if(!isPeeked)
             {
               
-                FlyingCoinManager.Instance.Collect(Random.Range(2,7), transform.parent.localToWorldMatrix * defaultLocalPosition, CameraInputController.Instance.camera);
+                FlyingCoinManager.Instance.Collect(Random.Range(2,7), transform.parent.TransformPoint(defaultLocalPosition), CameraInputController.Instance.camera);
                 isPeeked = true;
                 PeekABooController.Instance.PlayerTriedPart();
             }         
@@ -49,7 +49,7 @@ public class PeekABooPartController : MonoBehaviour
         }
         else
         {
-            Vector3 originalPosition = transform.parent.localToWorldMatrix * defaultLocalPosition;
+            Vector3 originalPosition = transform.parent.TransformPoint(defaultLocalPosition);
 
             GoSpline spLocalSpline = new GoSpline( new Vector3[] 
             {

@@ -75,6 +75,7 @@ public class SoundEffectManager : MonoBehaviour
 	{
 		if(!fadeDown)
 		{
+			StopAllSoundEffects();
 			return;
 		}
 

@@ -140,7 +140,7 @@ public class StructurePartController : MonoBehaviour
 
 		//Calculate z
 		var camera = BuildSceneController.Instance.mainCamera;
-		Vector3 startPosition = transform.parent.localToWorldMatrix * defaultLocalPosition;
+		Vector3 startPosition = transform.parent.TransformPoint(defaultLocalPosition);
 		touchPoisiton.z = Vector3.Project(startPosition-camera.transform.position, camera.transform.forward).magnitude;
 		var newPosition = camera.ScreenToWorldPoint(touchPoisiton);
 		

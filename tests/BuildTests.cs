@@ -20,4 +20,14 @@ public class BuildTests
 		Assert.NotNull(GameObject.Find("Tutorial Hand"));
 		Assert.Contains("[end] Build: done", output);
 	}
+
+	[Fact]
+	public void StartedOnItsOwnTheBuildLoadsTheDataSceneOnce()
+	{
+		Play.Start("Build");
+		Play.Steps("", () => DataManager.Instance != null);
+		var data = DataManager.Instance;
+		Play.Steps("wait 1");
+		Assert.Same(data, DataManager.Instance);
+	}
 }

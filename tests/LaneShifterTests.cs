@@ -31,4 +31,14 @@ public class LaneShifterTests
 		Assert.False(obstacle.GetComponentInChildren<Rigidbody>().isKinematic);
 		Assert.True(GeneralDataManager.Instance.NumCoins > 0);
 	}
+
+	[Fact]
+	public void OneTrackPrefabStillLaysEveryTrack()
+	{
+		Play.Start("LaneShifter");
+		var tracks = Object.FindObjectOfType<LSTrackPartManager>();
+		Builder.Set(tracks, "lsTrackPrefabs", new[] { Builder.Add<LSTrackPartController>(Builder.Obj("Track")) });
+		Assert.True(System.Threading.Tasks.Task.Run(() => tracks.Init()).Wait(5000));
+		Assert.Equal(4, tracks.GetComponentsInChildren<LSTrackPartController>().Length);
+	}
 }

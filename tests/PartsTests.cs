@@ -19,7 +19,7 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void SoundsPlayOnFreeSourcesWithRisingPitchAndStopByIdWithOrWithoutFading()
+	public void SoundsPlayOnFreeSourcesWithRisingPitchAndStopWithOrWithoutFading()
 	{
 		Play.Start("Data");
 		var sound = SoundEffectManager.Instance;
@@ -40,6 +40,8 @@ public class PartsTests
 		sound.PlaySoundEffect(SoundEffectID.CoinPickup);
 		sound.PlaySoundEffect(SoundEffectID.CoinPickup);
 		Assert.Equal(new[] { 1f, 1.005f }, sources.Where(s => s.IsPlaying).Select(s => s.audio.pitch).OrderBy(p => p));
+		sound.StopAllSoundEffects(false);
+		Assert.DoesNotContain(sources, s => s.IsPlaying);
 
 		sound.SendMessage("OnSoundEffectsChanged", false, SendMessageOptions.RequireReceiver);
 		output = Play.Capture(() => sound.PlaySoundEffect(SoundEffectID.Yay));

@@ -3,7 +3,8 @@ using Xunit;
 
 public class PeekABooTests
 {
-	static string Peek(int part, int x) { return "touch 0 Part " + part + "; wait 0.2; touch 0 " + x + " 634; wait 0.3; release 0; wait 2;"; }
+	// A flick: the touch stays one frame (1/60 s) at the far point.
+	static string Peek(int part, int x) { return "touch 0 Part " + part + "; wait 0.2; touch 0 " + x + " 634; wait 0.0167; release 0; wait 2;"; }
 
 	[Fact]
 	public void PeekingUnderEachPartBringsCoinsAndShowsThePrincess()

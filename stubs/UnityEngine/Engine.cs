@@ -129,7 +129,7 @@ namespace UnityEngine
 			if(building) return;
 			foreach(var g in gameObjects.ToArray())
 				foreach(var b in g.components.OfType<MonoBehaviour>().ToArray())
-					if(!b.awoken && !b.destroyed && g.activeInHierarchy) { b.awoken = true; Call(b, "Awake"); }
+					if(!b.awoken && !b.destroyed && g.activeInHierarchy) { b.awoken = true; Call(b, "Awake"); if(b.enabled) Call(b, "OnEnable"); }
 		}
 
 		internal static void DestroyNow(Object obj)

@@ -58,14 +58,6 @@ namespace UnityEngine
 		internal static Vector3 From(N.Vector3 v) { return new Vector3(v.X, v.Y, v.Z); }
 	}
 
-	public struct Vector4
-	{
-		public float x, y, z, w;
-		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-		public static implicit operator Vector4(Vector3 v) { return new Vector4(v.x, v.y, v.z, 0); }
-		public static implicit operator Vector3(Vector4 v) { return new Vector3(v.x, v.y, v.z); }
-	}
-
 	public struct Quaternion
 	{
 		public float x, y, z, w;
@@ -135,19 +127,6 @@ namespace UnityEngine
 			var y = Vector3.Cross(z, x);
 			var m = new N.Matrix4x4(x.x, x.y, x.z, 0, y.x, y.y, y.z, 0, z.x, z.y, z.z, 0, 0, 0, 0, 1);
 			return From(N.Quaternion.Normalize(N.Quaternion.CreateFromRotationMatrix(m)));
-		}
-	}
-
-	// Only what the game does with it: a transform's matrix times a Vector4.
-	public struct Matrix4x4
-	{
-		Vector3 t, s;
-		Quaternion r;
-		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) { return new Matrix4x4 { t = pos, r = q, s = s }; }
-		public static Vector4 operator *(Matrix4x4 m, Vector4 v)
-		{
-			Vector3 p = m.r * Vector3.Scale(m.s, v) + m.t * v.w;
-			return new Vector4(p.x, p.y, p.z, v.w);
 		}
 	}
 

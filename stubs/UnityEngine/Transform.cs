@@ -51,7 +51,6 @@ namespace UnityEngine
 		}
 		public Vector3 lossyScale { get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Matrix4x4 localToWorldMatrix { get { return Matrix4x4.TRS(position, rotation, lossyScale); } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
