@@ -41,7 +41,7 @@ public class BuildSceneController : BaseSceneController
 	private void Start()
 	{
 		StartCoroutine(CoInit());
-		StartCoroutine(WaitAndDisplaytutorial());
+		StartCoroutine(WaitAndDisplayTutorial());
 	}
 	
 	// Use this for initialization
@@ -92,14 +92,14 @@ public class BuildSceneController : BaseSceneController
 		structureController.Init();
 	}
 
-private IEnumerator WaitAndDisplaytutorial()
+	private IEnumerator WaitAndDisplayTutorial()
 	{
 		yield return new WaitForSeconds(5f);
 		if(showTutorial)
 		{
-tutController.ShowTutorial();
+			tutController.ShowTutorial();
 		}
-		}
+	}
 
 
 	#endregion

@@ -50,7 +50,7 @@ public class CameraController : MonoBehaviour
 		}
 	}
 
-	public	void	Relase()
+	public	void	Release()
 	{
 		Go.killAllTweensWithTarget(transform);
 		transform.parent = null;

@@ -134,10 +134,10 @@ public class CutsceneController : BaseSceneController
        UICamera.RemoveTouch(UICamera.currentTouchID);
        UISlidingActivityPanelController.Instance.Slider.collider.enabled = false;
 
-       float tmp = UISlidingActivityPanelController.Instance.Slider.sliderValue;
+       float startValue = UISlidingActivityPanelController.Instance.Slider.sliderValue;
        float wait = 0.8f;
-       GoTweenConfig gtc = new GoTweenConfig().floatProp("sliderValue", tmp + 0.05f, false).setEaseType(GoEaseType.ElasticOut);
-       GoTweenConfig gtc1= new GoTweenConfig().floatProp("sliderValue", tmp + 0.1f, false).setEaseType(GoEaseType.ElasticOut);
+       GoTweenConfig gtc = new GoTweenConfig().floatProp("sliderValue", startValue + 0.05f, false).setEaseType(GoEaseType.ElasticOut);
+       GoTweenConfig gtc1= new GoTweenConfig().floatProp("sliderValue", startValue + 0.1f, false).setEaseType(GoEaseType.ElasticOut);
        Go.to(UISlidingActivityPanelController.Instance.Slider, wait / 2.0f, gtc);
        yield return new WaitForSeconds(wait / 2.0f);
        Go.to(UISlidingActivityPanelController.Instance.Slider, wait / 2.0f, gtc1);

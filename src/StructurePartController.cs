@@ -134,15 +134,15 @@ public class StructurePartController : MonoBehaviour
 
 	#region Private Methods
 
-	private	void	UpdatePosition(Vector3 touchPoisiton)
+	private	void	UpdatePosition(Vector3 touchPosition)
 	{
 		
 
 		//Calculate z
 		var camera = BuildSceneController.Instance.mainCamera;
 		Vector3 startPosition = transform.parent.TransformPoint(defaultLocalPosition);
-		touchPoisiton.z = Vector3.Project(startPosition-camera.transform.position, camera.transform.forward).magnitude;
-		var newPosition = camera.ScreenToWorldPoint(touchPoisiton);
+		touchPosition.z = Vector3.Project(startPosition-camera.transform.position, camera.transform.forward).magnitude;
+		var newPosition = camera.ScreenToWorldPoint(touchPosition);
 		
 		transform.localRotation = Quaternion.Euler(defaultLocalRotation + rotationOffSet * ((transform.localPosition.x-defaultLocalPosition.x) * 1.5f));
 		
