@@ -9,12 +9,12 @@ public class SaveDataString
     private const char lineBreaker = '\n';
     private const string cheaterString = "#cheater#";
 
-    private string savestringkey;
+    private string saveStringKey;
     private Dictionary<string, string[]> saveDict = new Dictionary<string, string[]>();
 
     public SaveDataString(string key)
     {
-        savestringkey = key;
+        saveStringKey = key;
     }
 
     #region Public Methods
@@ -155,7 +155,7 @@ public class SaveDataString
         // Save the main string with all the keys and values.
         string dataString = CreateFormattedSaveString();
 
-        PlayerPrefs.SetString(savestringkey, dataString);
+        PlayerPrefs.SetString(saveStringKey, dataString);
     }
     #endregion
 
@@ -164,9 +164,9 @@ public class SaveDataString
     // Load the data we have saved from the PlayerPrefs under the specified key
     private void Load()
     {
-        if (PlayerPrefs.HasKey(savestringkey))
+        if (PlayerPrefs.HasKey(saveStringKey))
         {
-            DecryptSaveString(PlayerPrefs.GetString(savestringkey, cheaterString));
+            ParseSaveString(PlayerPrefs.GetString(saveStringKey, cheaterString));
         }
     }
 
@@ -190,7 +190,7 @@ public class SaveDataString
     }
 
     // Parse the saved string back into the dictionary state.
-    private void DecryptSaveString(string saveString)
+    private void ParseSaveString(string saveString)
     {
         if (saveDict.Count > 0)
         {
