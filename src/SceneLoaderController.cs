@@ -62,7 +62,7 @@ public class SceneLoaderController : MonoBehaviour
 	
 	}
 	
-    IEnumerator CoResetString2()
+    IEnumerator CoResetString()
     {
         float count = 0f;
         while(count < .8f)
@@ -77,7 +77,7 @@ public class SceneLoaderController : MonoBehaviour
 
     void ResetString()
     {
-        StartCoroutine(CoResetString2());     
+        StartCoroutine(CoResetString());     
     }
 
 	public IEnumerator CoRun()
