@@ -112,7 +112,7 @@ public class GameObjectPoolController : MonoBehaviour
         poolable.ResetPoolable();
         poolable.isInPool = true;
         Vector3 localScale = poolable.transform.localScale;
-        poolable.poolPosition = Vector3.right *(float)poolID * 10;
+        poolable.poolPosition = Vector3.right * poolID * 10;
         poolable.transform.parent = transform;
         
         if(poolable.rigidbody == null)

@@ -16,10 +16,6 @@ public class LocationData : MonoBehaviour
 
     public string[] GetSaveString()
     {
-        string[] locationData = new string[]
-           {
-           };
-
-        return locationData;
+        return new string[] { };
     }
 }

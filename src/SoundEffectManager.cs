@@ -122,11 +122,10 @@ public class SoundEffectManager : MonoBehaviour
 	//Instantiate & initialize the audio sources
 	private	SoundEffectController	InstantiateSoundEffectController(int id)
 	{		
-		var soundEffectController = new GameObject("SoundFX Audio Source " + id)
+		return new GameObject("SoundFX Audio Source " + id)
 											{
 											transform = { parent = transform }                                                                               
 											}.AddComponent<SoundEffectController>();
-		return soundEffectController;
 	}
 
 	private	SoundEffectController	GetNextSoundEffectController()
