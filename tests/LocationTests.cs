@@ -21,6 +21,7 @@ public class LocationTests
 		Assert.Equal(5, Regex.Matches(output, @"\[audio\] BuildAssemble\b").Count);
 		Assert.Equal("flower_close", GameObject.Find("Flower").animation.clip.name);
 		Assert.True(LocationController.Instance.gameObject.activeSelf);
+		Assert.Same(LocationController.Instance, BaseSceneController.Instance); // set again as the location comes back
 		Assert.Contains("[end] Location: done", output);
 		Assert.Null(Object.FindObjectOfType<BuildSceneController>());
 		// 5 + 5 + 20 from the boulder, 20 to 25 from building.

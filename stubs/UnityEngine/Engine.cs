@@ -124,12 +124,17 @@ namespace UnityEngine
 			return list;
 		}
 
-		internal static void Wake(IEnumerable<GameObject> gameObjects)
+		// Awake and OnEnable for what is new; OnEnable again for what was awake when it is activated again.
+		internal static void Wake(IEnumerable<GameObject> gameObjects, bool activated = false)
 		{
 			if(building) return;
 			foreach(var g in gameObjects.ToArray())
 				foreach(var b in g.components.OfType<MonoBehaviour>().ToArray())
-					if(!b.awoken && !b.destroyed && g.activeInHierarchy) { b.awoken = true; Call(b, "Awake"); if(b.enabled) Call(b, "OnEnable"); }
+				{
+					if(b.destroyed || !g.activeInHierarchy) continue;
+					if(!b.awoken) { b.awoken = true; Call(b, "Awake"); if(b.enabled) Call(b, "OnEnable"); }
+					else if(activated && b.enabled) Call(b, "OnEnable");
+				}
 		}
 
 		internal static void DestroyNow(Object obj)

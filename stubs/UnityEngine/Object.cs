@@ -76,8 +76,9 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
+			var wasActive = activeInHierarchy;
 			active = value;
-			if(value) Engine.Wake(Engine.Hierarchy(this));
+			if(value) Engine.Wake(Engine.Hierarchy(this), !wasActive);
 		}
 
 		internal void SetActiveSilently(bool value) { active = value; }
